@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Both callbacks are empty, so this component has no effect.
+/// While the menu checks the connection ("internetbakma" is 1), saves it under "internet": 1 when reachable, else 0.
 /// </summary>
 public class netssss : MonoBehaviour {
 
@@ -12,6 +12,8 @@ public class netssss : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if (PlayerPrefs.GetInt ("internetbakma") == 1) {
+			PlayerPrefs.SetInt ("internet", Application.internetReachability != NetworkReachability.NotReachable ? 1 : 0);
+		}
 	}
 }
