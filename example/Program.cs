@@ -37,9 +37,11 @@ public static class Program {
 			if (method == null) return "nothing to click: " + words[1];
 			method.Invoke (target, null);
 		} else if (words[0] == "frames" && words.Length == 2 && int.TryParse (words[1].Split (' ')[0], out int count)) {
-			var keys = words[1].Split (' ', StringSplitOptions.RemoveEmptyEntries).Skip (1).Select (k => Enum.TryParse (k, true, out KeyCode key) ? key : (KeyCode?)null).ToArray ();
-			if (keys.Contains (null)) return "keys: " + string.Join (" ", Enum.GetNames<KeyCode> ());
-			for (int i = 0; i < count; i++) Engine.Frame (keys.Select (k => k.Value).ToArray ());
+			var names = words[1].Split (' ', StringSplitOptions.RemoveEmptyEntries).Skip (1).ToArray ();
+			var keys = new KeyCode[names.Length];
+			for (int i = 0; i < names.Length; i++)
+				if (!Enum.TryParse (names[i], true, out keys[i])) return "keys: " + string.Join (" ", Enum.GetNames<KeyCode> ());
+			for (int i = 0; i < count; i++) Engine.Frame (keys);
 		} else {
 			return "commands: type TEXT | click TYPE.METHOD | frames N [KEY ...]";
 		}
