@@ -28,5 +28,6 @@ public class WWWTextureLoader : MonoBehaviour {
 		} else {
 			OnLoad(null);
 		}
+		www.Dispose ();
 	}
 }

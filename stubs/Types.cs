@@ -184,17 +184,19 @@ namespace UnityEngine {
 	}
 
 	/// <summary>Fetches its URL (file:// or http://) when made.</summary>
-	public class WWW {
+	public class WWW : IDisposable {
 		public readonly string error;
 		public readonly Texture2D texture;
 		public WWW (string url) {
 			try {
 				var uri = new Uri (url);
-				texture = new Texture2D (uri.IsFile ? File.ReadAllBytes (uri.LocalPath) : new HttpClient ().GetByteArrayAsync (uri).Result);
+				using (var client = new HttpClient ())
+					texture = new Texture2D (uri.IsFile ? File.ReadAllBytes (uri.LocalPath) : client.GetByteArrayAsync (uri).Result);
 			} catch (Exception e) {
 				error = e.Message;
 			}
 		}
+		public void Dispose () {}
 	}
 }
 
