@@ -5,7 +5,7 @@ public class cubetransform : MonoBehaviour {
 	AudioSource audio;
 	public static bool multiplayer = false ;
 	public  GameObject direksiyon;
-	float trafficCarCount = 80f;
+	float spawnDistance = 80f;
 	public GameObject sellectorlight;
 	public GameObject brakelight;
 	Rigidbody rb;
@@ -300,15 +300,15 @@ public class cubetransform : MonoBehaviour {
 			int carType = 1 * Random.Range (1, 4);
 			GameObject car = Instantiate (trafficCars [carType]);
 			// Traffic appears 80 units ahead at a random x.
-			car.transform.position = new Vector3 (Random.Range (-6.7f, 6.7f), 0.2f, transform.position.z + trafficCarCount);
+			car.transform.position = new Vector3 (Random.Range (-6.7f, 6.7f), 0.2f, transform.position.z + spawnDistance);
 			
 		}
 	}
 
 	private void benzin(){
 		if (speed > 10) {
-			GameObject car = Instantiate (benzins);
-			car.transform.position = new Vector3 (Random.Range (-6.7f, 6.7f), 0.2f, transform.position.z + trafficCarCount);
+			GameObject fuel = Instantiate (benzins);
+			fuel.transform.position = new Vector3 (Random.Range (-6.7f, 6.7f), 0.2f, transform.position.z + spawnDistance);
 			
 		}
 	}
