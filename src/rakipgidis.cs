@@ -16,7 +16,7 @@ public class rakipgidis : MonoBehaviour {
     RaycastHit hit2;
     RaycastHit sag;
     RaycastHit sol;
-    float distanceToGround;
+    float hitDistance;
     void Start () {
         range = 80;
         speed = 0;
@@ -48,7 +48,7 @@ public class rakipgidis : MonoBehaviour {
         // on.
         if (Physics.Raycast(transform.position + Vector3.up *0.75f + Vector3.left*0.65f, Vector3.forward*5, out hit,100f))
         {
-            distanceToGround = hit.distance;
+            hitDistance = hit.distance;
             int x = Random.Range(0,2);
             on = true;
         }
@@ -58,14 +58,14 @@ public class rakipgidis : MonoBehaviour {
         }
         if (Physics.Raycast(transform.position + Vector3.up * 0.75f +Vector3.right * 0.65f, Vector3.forward * 5, out hit2, 100f))
         {
-            distanceToGround = hit2.distance;
+            hitDistance = hit2.distance;
             on = true;
         }
         
         // Side rays have no maximum distance, so anything on that side counts as blocked.
         if (Physics.Raycast(transform.position + Vector3.up *0.75f, Vector3.left*2, out sol))
         {
-            distanceToGround = sol.distance;
+            hitDistance = sol.distance;
             soll = true;
         }
         else
@@ -74,7 +74,7 @@ public class rakipgidis : MonoBehaviour {
         }
         if (Physics.Raycast(transform.position + Vector3.up * 0.75f, Vector3.right * 2, out sag))
         {
-            distanceToGround = sag.distance;
+            hitDistance = sag.distance;
             sagg = true;
         }
         else
