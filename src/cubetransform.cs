@@ -125,7 +125,7 @@ public class cubetransform : MonoBehaviour {
 
 
 				levelpara2 = (int)direksiyonmesafesi/5;
-				int gelenpara = ((int)direksiyonmesafesi/5)+PlayerPrefs.GetInt("para");;
+				int gelenpara = ((int)direksiyonmesafesi/5)+PlayerPrefs.GetInt("para");
 				PlayerPrefs.SetInt ("para",gelenpara);
 				oyunbitti = true;
 				return;
@@ -297,7 +297,7 @@ public class cubetransform : MonoBehaviour {
 		if (speed > 10) {
 			// The range covers indices 1 to 3, so index 0 is never spawned and the array needs at
 			// least four entries.
-			int carType = 1 * Random.Range (1, 4);
+			int carType = Random.Range (1, 4);
 			GameObject car = Instantiate (trafficCars [carType]);
 			// Traffic appears 80 units ahead at a random x.
 			car.transform.position = new Vector3 (Random.Range (-6.7f, 6.7f), 0.2f, transform.position.z + spawnDistance);

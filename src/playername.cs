@@ -13,7 +13,7 @@ public class playername : MonoBehaviour {
 	}
 
        void Update () {
-        transform.position = new Vector3(alan.transform.position.x, alan.transform.position.y, alan.transform.position.z);
+        transform.position = alan.transform.position;
         // Reread every frame so that a name submitted later shows without reloading.
         oyuncu = PlayerPrefs.GetString("Name");
         player.text = string.Empty + oyuncu;

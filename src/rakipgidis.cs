@@ -49,7 +49,6 @@ public class rakipgidis : MonoBehaviour {
         if (Physics.Raycast(transform.position + Vector3.up *0.75f + Vector3.left*0.65f, Vector3.forward*5, out hit,100f))
         {
             hitDistance = hit.distance;
-            int x = Random.Range(0,2);
             on = true;
         }
         else
